@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class ButtonEffect : MonoBehaviour
+{
+
+    // Use this for initialization
+    void Start()
+    {
+        // Starts tilted 5 degrees, then swings to -5 and back at 45 degrees per second.
+        gameObject.transform.Rotate(new Vector3(0, 0, 5));
+        iTween.RotateTo(gameObject, iTween.Hash("z", -5f, "loopType", iTween.LoopType.pingPong, "speed", 45f, "easeType", iTween.EaseType.linear));
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+}
