@@ -1,4 +1,4 @@
-using play;
+using static play;
 using UnityEngine;
 using UnityEngine.EventSystems;
 
