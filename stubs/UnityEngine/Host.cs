@@ -145,6 +145,10 @@ namespace UnityEngine
             if (!any && require) Debug.LogError("SendMessage " + method + " has no receiver!");
         }
 
+        /// <summary>The first object of that name, active ones before inactive ones.</summary>
+        public static GameObject Named(string name) =>
+            GameObject.Find(name) ?? GameObject.all.FirstOrDefault(g => g.name == name);
+
         /// <summary>A touch on the object: its enabled behaviours get OnMouseDown, OnMouseUp and OnMouseUpAsButton.</summary>
         public static void Tap(GameObject target)
         {
