@@ -91,12 +91,12 @@ public class tk2dcam : MonoBehaviour
 
         // Time must run again before the tween, or the game over screen would not slide away.
         Time.timeScale = 1;
-        iTween.MoveTo(GameObject.Find("game_over_screen"), iTween.Hash("y", 15.0f, "time", 0.3f, "delay", 0f, "islocal", true, "easetype", iTween.EaseType.easeOutElastic));
+        iTween.MoveTo(GameObject.Find("game_over_screen_1"), iTween.Hash("y", 15.0f, "time", 0.3f, "delay", 0f, "islocal", true, "easetype", iTween.EaseType.easeOutElastic));
 
         if (play.playScript.m_camera.activeSelf)
         {
-            // Sets the car kinematic, just as pausing does; this path never clears it.
-            play.playScript.mainPlayer.GetComponent<Rigidbody>().isKinematic = true;
+            // Gives the car back, as resume_game does.
+            play.playScript.mainPlayer.GetComponent<Rigidbody>().isKinematic = false;
         }
 
         AudioListener.pause = false;
