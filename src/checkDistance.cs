@@ -37,9 +37,9 @@ public class checkDistance : MonoBehaviour {
 				y_euler = play.playScript.mainPlayer.transform.eulerAngles.y - this.gameObject.transform.eulerAngles.y;
 
 				if (zDist >= -1.5f && zDist <= 1.5f) {
-					// The middle range, -356 to 364, covers every possible difference, so any
-					// heading passes this test.
-					if ((y_euler >= -4f && y_euler <= 4f) || (y_euler >= -356f && y_euler <= 364f) || (y_euler >= 176f && y_euler <= 184f)) {
+					// The middle range, 356 to 364, is the wrap-around of the first: the car's yaw
+					// just below 360 and the point's just above 0.
+					if ((y_euler >= -4f && y_euler <= 4f) || (y_euler >= 356f && y_euler <= 364f) || (y_euler >= 176f && y_euler <= 184f)) {
 						// Pausing is blocked while the bar fills so the sequence cannot be
 						// interrupted halfway.
 						GameObject.Find ("pause_button").GetComponent<tk2dButton> ().enabled = false;
