@@ -266,7 +266,7 @@ public static class Scenes
         Button("NextLevelButton", complete, game, "next_level");
         Button("CompleteMenuButton", complete, game, "goto_menu");
         Button("FinishedButton", Make("game_complete_screen", y: 15), game, "game_finished");
-        Button("StartLevelButton", Make("level_task_screen", y: 15), game, "start_level");
+        Button("StartLevelButton", Make("level_task_screen"), game, "start_level");
 
         Hidden("Loading", cam);
         Make("SwipeTutorial", cam);
