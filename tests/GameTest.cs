@@ -35,12 +35,24 @@ public abstract class GameTest
         Host.Step();
     }
 
-    /// <summary>The play screen, reached from the menu as the game reaches it.</summary>
-    protected static play StartPlay(int seed = 1)
+    /// <summary>The menu, with the ads manager's fields changed before its first frame.</summary>
+    protected static void Menu(Action<TsAdsManager> ads = null)
+    {
+        Application.LoadLevel("menu");
+        Host.Step();
+        ads?.Invoke(C<TsAdsManager>("AdsManager"));
+        Host.Step();
+    }
+
+    /// <summary>The play screen, reached from the menu through vehicle selection, as the game reaches it.</summary>
+    protected static play StartPlay(int seed = 1, Action<TsAdsManager> ads = null)
     {
         UnityEngine.Random.InitState(seed);
-        Load("menu");
-        Load("playscreen");
+        Menu(ads);
+        Load("vehicleselection");
+        Tap("Select");
+        Host.Step();
+        Host.Step();
         return play.playScript;
     }
 

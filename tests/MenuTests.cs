@@ -82,14 +82,13 @@ public class MenuTests : GameTest
     [Fact]
     public void AdSettingsPickBannerPlaceRequestKindAndStorePage()
     {
-        Application.LoadLevel("menu");
-        Host.Step();
-        var ads = C<TsAdsManager>("AdsManager");
-        ads.BannerPosition = AMPosition.Top;
-        ads.GameGenre = GameType.Game2D;
-        ads.GameAccount = AccountName.BrataLio;
-        ads.PSUnityID = "";
-        Host.Step();
+        Menu(ads =>
+        {
+            ads.BannerPosition = AMPosition.Top;
+            ads.GameGenre = GameType.Game2D;
+            ads.GameAccount = AccountName.BrataLio;
+            ads.PSUnityID = "";
+        });
         Assert.Contains("Ad: banner sample-banner-id SmartBanner at Top", Out);
         Assert.Contains("load child-directed request", Out);
         TsAdsManager.ShowUnityAd();
@@ -126,7 +125,7 @@ public class MenuTests : GameTest
         Host.Step();
         Assert.Equal(2, PlayerPrefs.GetInt("CurrentCar"));
         Assert.Contains("Loaded scene playscreen", Out);
-        Assert.DoesNotContain("Loaded scene menu\nLoaded scene menu", Out);
+        Assert.DoesNotContain("Loaded scene menu", Out.Substring(Out.IndexOf("vehicleselection")));
     }
 
     [Fact]
