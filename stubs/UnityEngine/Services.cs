@@ -11,7 +11,7 @@ namespace UnityEngine
         public static float timeScale { get; set; } = 1f;
     }
 
-    public enum KeyCode { None, Escape, Space, Return, UpArrow, DownArrow, LeftArrow, RightArrow }
+    public enum KeyCode { None, Escape, UpArrow }
 
     public static class Input
     {
@@ -20,7 +20,7 @@ namespace UnityEngine
         public static Vector3 mousePosition { get; internal set; }
     }
 
-    public enum ScreenOrientation { Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation }
+    public enum ScreenOrientation { Portrait, LandscapeLeft }
 
     public static class Screen
     {
