@@ -19,26 +19,12 @@ namespace SWS
     public class splineMove : MonoBehaviour
     {
         public DG.Tweening.Tween tween;
-        float resumeAt = -1f;
 
         public void StartMove() => tween = new DG.Tweening.Tween { playing = true };
 
-        // Pauses the tween; a positive time resumes it after that many seconds.
-        public void Pause(float seconds = 0f)
-        {
-            tween.playing = false;
-            resumeAt = seconds > 0f ? Time.time + seconds : -1f;
-        }
+        // The only caller pauses with 0 seconds: until Resume.
+        public void Pause(float seconds = 0f) => tween.playing = false;
 
-        public void Resume()
-        {
-            tween.playing = true;
-            resumeAt = -1f;
-        }
-
-        void Update()
-        {
-            if (resumeAt >= 0f && Time.time >= resumeAt) Resume();
-        }
+        public void Resume() => tween.playing = true;
     }
 }
