@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
@@ -19,6 +20,7 @@ public static class Program
         Scenes.Register(args.FirstOrDefault() ?? nameof(LevelController));
         Application.LoadLevel("menu");
         Host.Step(Frame);
+        Host.Step(Frame); // the menu's first frame: its Start runs before any touch
         string line;
         while (!Host.Quit && (line = Console.ReadLine()) != null)
         {
@@ -55,7 +57,8 @@ public static class Program
                 moved.position = to.position;
                 moved.rotation = w.Length > 3 ? Quaternion.Euler(0, Number(w[3]), 0) : to.rotation;
                 break;
-            case "add": Add(Named(w[1]), w[2], w.Length > 3 ? Named(w[3]) : null); break;
+            case "add": Add(Named(w[1]), w[2], w.Skip(3)); break;
+            case "mouse": Host.Mouse = new Vector3(Number(w[1]), Number(w[2]), 0); break;
             case "seed": UnityEngine.Random.InitState(int.Parse(w[1])); break;
             case "pref":
                 if (w.Length > 2) PlayerPrefs.SetInt(w[1], int.Parse(w[2]));
@@ -66,15 +69,22 @@ public static class Program
         }
     }
 
-    /// <summary>Drops a script on an object, as the editor does; a target sets its "target" field.</summary>
-    static void Add(GameObject g, string typeName, GameObject target)
+    /// <summary>
+    /// Drops a script on an object, as the editor does; each FIELD=VALUE pair sets a public field before
+    /// its Start, as the inspector does: an object's name for a GameObject or Transform, else parsed.
+    /// </summary>
+    static void Add(GameObject g, string typeName, IEnumerable<string> pairs)
     {
         var type = new[] { typeof(play).Assembly, typeof(GameObject).Assembly }.SelectMany(a => a.GetTypes())
             .First(t => t.FullName == typeName || t.Name == typeName);
         var script = g.AddComponent(type);
-        var field = type.GetField("target");
-        if (target != null && field != null)
-            field.SetValue(script, field.FieldType == typeof(Transform) ? (object)target.transform : target);
+        foreach (var pair in pairs.Select(p => p.Split('=', 2)))
+        {
+            var field = type.GetField(pair[0]) ?? throw new ArgumentException(type.Name + " has no public field " + pair[0]);
+            var t = field.FieldType;
+            field.SetValue(script, t == typeof(GameObject) ? Named(pair[1]) : t == typeof(Transform) ? Named(pair[1]).transform
+                : t.IsEnum ? Enum.Parse(t, pair[1]) : Convert.ChangeType(pair[1], t, CultureInfo.InvariantCulture));
+        }
     }
 
     static void Show(GameObject g)
