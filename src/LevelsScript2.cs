@@ -72,6 +72,7 @@ public class LevelsScript2 : MonoBehaviour {
 			TsAdsManager.ShowAdmobInterstitial();
 			PlayerPrefs.SetInt("levelConditions",num);
 			loadingMenu.SetActive(true);
+			btnPress = true;
 			Application.LoadLevelAsync("playscreen");
 		}
 	}
@@ -92,7 +93,7 @@ public class LevelsScript2 : MonoBehaviour {
 
 	private void leftBtnFunc ()
 	{
-		if (rightCounter >= 0 && btnLCheck==false) {
+		if (rightCounter > 0 && btnLCheck==false) {
 			rightCounter--;
 			Levels [rightCounter].SetActive (true);
 			Levels [rightCounter + 1].SetActive (false);

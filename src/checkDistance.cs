@@ -91,6 +91,7 @@ public class checkDistance : MonoBehaviour {
 		play.playScript.parkingPoint.transform.Find ("P4").gameObject.SetActive (false);
 		bar.SetActive (false);
 		filling.GetComponent<tk2dClippedSprite> ().ClipRect = new Rect (0, 0, 0, 1);
+		increse = 0;
 		CheckForAnimation ();
 	}
 
