@@ -13,13 +13,13 @@ public class ParkingOperNeechy2 : MonoBehaviour
     private void Up()
     {
         // y is local, so the bob follows the parent.
-        iTween.MoveTo(gameObject, iTween.Hash("y", (float)(0.57), "time", (float)(0.6), "delay", (float)(0), "islocal", true, "easetype", iTween.EaseType.linear, "oncomplete", "Down", "oncompletetarget", gameObject));
+        iTween.MoveTo(gameObject, iTween.Hash("y", 0.57f, "time", 0.6f, "delay", 0f, "islocal", true, "easetype", iTween.EaseType.linear, "oncomplete", "Down", "oncompletetarget", gameObject));
 
     }
 
     private void Down()
     {
-        iTween.MoveTo(gameObject, iTween.Hash("y", (float)(0), "time", (float)(0.6), "delay", (float)(0), "islocal", true, "easetype", iTween.EaseType.linear, "oncomplete", "Up", "oncompletetarget", gameObject));
+        iTween.MoveTo(gameObject, iTween.Hash("y", 0f, "time", 0.6f, "delay", 0f, "islocal", true, "easetype", iTween.EaseType.linear, "oncomplete", "Up", "oncompletetarget", gameObject));
 
     }
 }
