@@ -33,8 +33,6 @@ public class CollisionScript : MonoBehaviour
     /// </summary>
     private void OnTriggerEnter(Collider other)
     {
-        var position = new Vector3(134.23f, 200f, 357.97f);
-        var @int = PlayerPrefs.GetInt("levelConditions");
         if (GameManager.Instance.pause ||
             GameManager.Instance.levelComplete ||
             GameManager.Instance.gameOver ||
@@ -148,7 +146,6 @@ public class CollisionScript : MonoBehaviour
 
     private void EnergyDeficiency()
     {
-        var num = fuel;
         dist = 0f;
         // Fuel is read back from the bar's clip height, so the bar, not this field, holds the
         // level. Each step removes 0.1, e.g. 0.6 becomes 0.5, and a full bar empties after ten

@@ -114,8 +114,7 @@ public class LevelsScript2 : MonoBehaviour {
 		if (rightCounter < 8 && btnRCheck==false) {
 			rightCounter++;
 			Levels [rightCounter].SetActive (true);
-			int temp = rightCounter - 1;
-			Levels [temp].SetActive (false);
+			Levels [rightCounter - 1].SetActive (false);
 			if (rightCounter == 7) {
 				GameObject.Find ("Right").GetComponent<tk2dButton>().enabled=false;
 				btnRCheck=true;

@@ -498,7 +498,6 @@ public class play : MonoBehaviour
         Time.timeScale=1;        
         AudioListener.pause=false;
         iTween.MoveTo(GameObject.Find("level_task_screen"), iTween.Hash("y", 15f, "time", 0.1f, "islocal", true, "easetype", iTween.EaseType.easeOutBack,"oncomplete","ShowControlles","oncompletetarget",gameObject));
-        int i=PlayerPrefs.GetInt("levelConditions");
         levelStarted=true;
 
 
